@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// End-of-level screen. Start advances the saved level, then everything after it reads the new
 /// value.
 /// </summary>
-public class LevelComplete : MonoBehaviour {
+public class LevelComplete : CurrencyManager {
 	
 	public GUITexture bg;
 	public GUITexture panelUp;
@@ -43,8 +43,6 @@ public class LevelComplete : MonoBehaviour {
 	private GameObject amazingPanel;
 	public GameObject levelCompletePagePref;
 	public GameObject levelComPage;
-	public GUIText coinsTxt;
-	public GUIText gemsTxt;
 
 	public GameObject powerStorePref;
 	public GameObject coinsStorePref;
@@ -61,6 +59,7 @@ public class LevelComplete : MonoBehaviour {
 		// Finishing level 3 stores 4, so "IsLevelLocked4" is unlocked and level 4's medal is
 		// shown.
 		PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level") + 1);
+		jGoogleAnalytics = FindObjectOfType<JGoogleAnalytics>();
 
 		GuiTextureSizer(bg, 1280, 800);
 		GuiTextureSizer(panelUp, 1280, 79);
@@ -331,11 +330,6 @@ public class LevelComplete : MonoBehaviour {
 				j.StartAnimationWithParam(JUIAnimation.AnimationType.EnterNavBar);
 			}
 		}
-	}
-	
-	public void UpdateCoinsAndGems () {
-		coinsTxt.text = PlayerPrefs.GetInt("Coins") + "";
-		gemsTxt.text = PlayerPrefs.GetInt("Gems") + "";
 	}
 	
 	private void Update () {

@@ -24,9 +24,6 @@ public class LevelEvent : MonoBehaviour {
 
 			GetComponent<SpriteRenderer>().sprite = unPlayedIcon;
 			isLock = true;
-
-			GetComponent<SpriteRenderer>().sprite = playedIcon;
-			isLock = false;
 		}
 	}
 

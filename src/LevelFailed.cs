@@ -17,15 +17,15 @@ public class LevelFailed : MonoBehaviour {
 	private JGoogleAnalytics jGoogleAnalytics;
 
 	private void Start () {
-	
+		jGoogleAnalytics = FindObjectOfType<JGoogleAnalytics>();
 		ShowRandAds ();
 		Invoke("ShowCBannerAds", 0.15f);
 		SendDataToGoogle ();
 	}
 	
 	private void ShowRandAds () {
-		
-		// At four or more, rewards are given instead of an ad and the count starts over.
+		adsShownCount++;
+		// Counts the failed pages: the fourth gives rewards instead of an ad and the count starts over.
 		if (adsShownCount >= 4) {
 			
 			if(FindObjectOfType<JUnityAds>()){

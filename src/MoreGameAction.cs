@@ -36,7 +36,8 @@ public class MoreGameAction : MonoBehaviour {
 	private string[] gameUrl=new string[7];
 	
 	private string comMarketLink="market://details?id=";
-	private string comImageLink="https://sites.google.com/a/gamestudio.example/game-studio/allurl-mg/";
+	public string comImageLink="https://sites.google.com/a/gamestudio.example/game-studio/allurl-mg/";
+	public string url="http://gamestudio.example/mobilegames/datagames/samuraicreed.xml";
 
 	/// <summary>
 	/// Reference resolution the artwork sizes were authored for. GuiTextureSizer scales every size
@@ -65,7 +66,6 @@ public class MoreGameAction : MonoBehaviour {
 		// fetch.
 		DontDestroyOnLoad(gameObject);
 
-        string url="http://gamestudio.example/mobilegames/datagames/samuraicreed.xml";
 		
 		WWW www= new WWW(url);
 		

@@ -33,7 +33,7 @@ public class SoundOnOff : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs once per install. GetInt returns 0 for a missing key, so sound defaults to On and the
+	/// Runs once per install. GetInt returns 0 for a missing key, so sound defaults to ON and the
 	/// flag is then set to 1.
 	/// </summary>
 	void FirstTimeSoundOn(){
@@ -42,7 +42,7 @@ public class SoundOnOff : MonoBehaviour {
 			
 			Debug.Log("SoundOn");
 			
-			PlayerPrefs.SetString("Sound","On");
+			PlayerPrefs.SetString("Sound","ON");
 			
 			PlayerPrefs.SetInt("OneTimeSoundCheck",1);
 			
@@ -56,8 +56,8 @@ public class SoundOnOff : MonoBehaviour {
 	
 	void CheckSound(){
 		
-		// Any stored value other than "On", including an unset key, counts as muted.
-		if(PlayerPrefs.GetString("Sound")!="On"){
+		// Any stored value other than "ON", including an unset key, counts as muted.
+		if(PlayerPrefs.GetString("Sound")!="ON"){
 			
 			AudioListener.volume = 0;
 			
@@ -78,17 +78,17 @@ public class SoundOnOff : MonoBehaviour {
 	/// </summary>
 	void SwitchSound(){
 		
-		if(PlayerPrefs.GetString("Sound")!="On"){
+		if(PlayerPrefs.GetString("Sound")!="ON"){
 			transform.GetComponent<GUITexture>().texture = onTexture;
 			Debug.Log("On");
-            PlayerPrefs.SetString("Sound", "On");
+            PlayerPrefs.SetString("Sound", "ON");
             
 			AudioListener.volume = 1;
 		}else{
 			
 			AudioListener.volume = 0;
 			transform.GetComponent<GUITexture>().texture = OffTexture;
-            PlayerPrefs.SetString("Sound", "Off");
+            PlayerPrefs.SetString("Sound", "OFF");
             
             Debug.Log("Off");
 		}

@@ -136,7 +136,9 @@ public class StrengthTimeUpgrader : MonoBehaviour {
 
 
 	void UpgradeCurrencyPanel(){
-
+		if (FindObjectOfType<CurrencyManager> ()) {
+			FindObjectOfType<CurrencyManager> ().UpdateCoinsAndGems ();
+		}
 
 	}
 

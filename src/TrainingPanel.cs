@@ -136,8 +136,8 @@ public class TrainingPanel : MonoBehaviour {
 	public void ExitPanel(){
 
 
-		// Returns early only when both a message panel and a toast exist.
-		if (FindObjectOfType<AmazingPanel> () && FindObjectOfType<ToostPanel> ()) {
+		// Returns early while a message panel or a toast is open.
+		if (FindObjectOfType<AmazingPanel> () || FindObjectOfType<ToostPanel> ()) {
 			return;
 		}
 

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Values shared between scenes and scripts for the life of the process.
+/// </summary>
+public class StaticManager : MonoBehaviour {
+
+	public static int enemyToKill;
+}
