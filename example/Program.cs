@@ -58,6 +58,7 @@ public static class Program
 			case "load":
 				UnityEngine.SceneManagement.SceneManager.LoadScene(w[1]);
 				Engine.Step();
+				Engine.Step();
 				break;
 			case "show":
 				Show();
