@@ -125,7 +125,7 @@ public class LevelTests : GameTest
 		Run("press AmazingPanel(Clone) OKAmazingEvent", "wait 1.6");
 		Assert.Contains("JAdController: ShowAd levelcom", Printed);
 		Assert.Null(Obj("AmazingPanel(Clone)"));
-		Run("click 1100 40", "click 1000 40");
+		Run("click 1100 30", "click 1000 30");
 		Assert.Contains("JGameServices: showLeaderBoard", Printed);
 		Assert.Contains("JGameServices: showAchievementsUI", Printed);
 		Run("click 150 770");
