@@ -1,9 +1,7 @@
-using UnityEngine;
-
 /// <summary>
 /// Values shared between scenes and scripts for the life of the process.
 /// </summary>
-public class StaticManager : MonoBehaviour {
+public class StaticManager {
 
 	public static int enemyToKill;
 }
