@@ -35,7 +35,7 @@ public class LevelSelection : MonoBehaviour {
 	void Check2DCollisionButton () {
 		var hit = Physics2D.Raycast (cam.ScreenToWorldPoint (Input.mousePosition), Vector2.zero);
 
-		if (hit.collider != null && Input.GetMouseButtonDown (0) && hit.transform.tag == "LevelBtn" && !hit.transform.GetComponent<LevelEvent> ().isLock) {
+		if (hit.collider != null && Input.GetMouseButtonDown (0) && hit.transform.tag == "LevelBtn") {
 			PlayerPrefs.SetInt ("Level", int.Parse (hit.transform.name));
 			SceneManager.LoadScene ("Upgrade");
 		}

@@ -5,19 +5,19 @@ using Xunit;
 public class MapTests : GameTest
 {
 	[Fact]
-	public void LevelIconsShowLockStateAndOnlyAnUnlockedOneOpensUpgrade()
+	public void LevelIconsShowLockStateAndAClickOnAnyOpensUpgrade()
 	{
+		Run("load LevelSelection");
+		Assert.Equal("levelUnplayed", Get<SpriteRenderer>("1").sprite.name);
+		Run("click 40 680");
+		Assert.Equal(1, PlayerPrefs.GetInt("Level"));
+		Assert.Equal("Upgrade", Scene);
+
 		PlayerPrefs.SetString("IsLevelLocked2", "false");
 		PlayerPrefs.SetInt("Level", 2);
 		Run("load LevelSelection");
 		Assert.Equal("levelPlayed", Get<SpriteRenderer>("2").sprite.name);
-		Assert.Equal("levelUnplayed", Get<SpriteRenderer>("3").sprite.name);
 		Assert.Equal(Obj("2").transform.position.ToString(), Obj("LevelMarker").transform.position.ToString());
-		Run("click 520 680");
-		Assert.Equal("LevelSelection", Scene);
-		Run("click 280 680");
-		Assert.Equal(2, PlayerPrefs.GetInt("Level"));
-		Assert.Equal("Upgrade", Scene);
 	}
 
 	[Fact]
