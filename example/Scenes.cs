@@ -169,13 +169,13 @@ public static class Scenes
 		return cam;
 	}
 
-	/// <summary>Level icons "1" to "23" in a grid, and the marker over levels 0 to 22.</summary>
-	static void LevelMap()
+	/// <summary>Level icons "1" to "23" in a grid of rows from top down by step, and the marker over levels 0 to 22.</summary>
+	static void LevelMap(float top, float step)
 	{
 		GameObject[] icons = new GameObject[24];
 		for (int i = 1; i <= 23; i++)
 		{
-			GameObject icon = Obj(i.ToString(), null, -7.5f + (i - 1) % 6 * 3, 3.5f - (i - 1) / 6 * 2.5f);
+			GameObject icon = Obj(i.ToString(), null, -7.5f + (i - 1) % 6 * 3, top - (i - 1) / 6 * step);
 			icon.tag = "LevelBtn";
 			icon.AddComponent<SpriteRenderer>();
 			icon.AddComponent<BoxCollider2D>();
@@ -193,7 +193,7 @@ public static class Scenes
 	static void LevelSelectionScene()
 	{
 		Camera cam = Camera();
-		LevelMap();
+		LevelMap(3.5f, 2.5f);
 		GameObject panelObj = Obj("TrainingPanel");
 		TrainingPanel panel = panelObj.AddComponent<TrainingPanel>();
 		panel.btnRenderer = Obj("TrainBtn", panelObj).AddComponent<SpriteRenderer>();
@@ -249,6 +249,7 @@ public static class Scenes
 
 	static void Upgrade()
 	{
+		Obj("Facebook").AddComponent<JFacebook>();
 		GameObject currency = Obj("Currency");
 		Currency(currency, currency.AddComponent<CurrencyManager>());
 
@@ -355,6 +356,7 @@ public static class Scenes
 		soundManager.musicOn = Sprite("musicOn");
 		soundManager.musicOff = Sprite("musicOff");
 
+		Obj("Facebook").AddComponent<JFacebook>();
 		Obj("AdController").AddComponent<JAdController>();
 		Obj("UnityAds").AddComponent<JUnityAds>();
 		Obj("Analytics").AddComponent<JGoogleAnalytics>();
@@ -413,12 +415,13 @@ public static class Scenes
 	{
 		GameObject go = Obj(name);
 		Animated(name + "Body", go);
+		StorePanel panel = go.AddComponent<StorePanel>();
 		if (currency == null)
 		{
-			go.AddComponent<StorePanel>().toastPanelPref = ToastPrefab("GemsToast");
+			panel.toastPanelPref = ToastPrefab("GemsToast");
 			return Engine.MakePrefab(go);
 		}
-		StoreCharge store = go.AddComponent<StoreCharge>();
+		StoreCharge store = Obj(name + "Items", go).AddComponent<StoreCharge>();
 		store.currencyString = currency;
 		store.itemString = item;
 		store.msgItem = item;
@@ -430,7 +433,7 @@ public static class Scenes
 	static void LevelCompleteScene()
 	{
 		Camera cam = Camera();
-		LevelMap();
+		LevelMap(2.8f, 1.9f);
 		GameObject root = Obj("LevelComplete");
 		LevelComplete lc = root.AddComponent<LevelComplete>();
 		lc.cam = cam;

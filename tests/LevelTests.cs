@@ -128,7 +128,7 @@ public class LevelTests : GameTest
 		Run("click 1100 30", "click 1000 30");
 		Assert.Contains("JGameServices: showLeaderBoard", Printed);
 		Assert.Contains("JGameServices: showAchievementsUI", Printed);
-		Run("click 150 770");
+		Run("click 50 720");
 		Assert.Equal("Menu", Scene);
 	}
 
@@ -179,6 +179,8 @@ public class LevelTests : GameTest
 		Assert.Equal(1, AudioListener.volume);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Contains("JAdController: HideBanner", Printed);
+		Run("press PausePanel ShareForAchivement");
+		Assert.Contains("JFacebook: PostMsg", Printed);
 		Run("press PausePanel Home");
 		Assert.Equal("Menu", Scene);
 	}

@@ -63,24 +63,30 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void StoreChargePaysAndAddsTheItemWithEnoughCurrency()
+	public void StoreChargePaysAddsTheItemAndItsStoreClosesOnceTheToastIsGone()
 	{
 		PlayerPrefs.SetInt("Coins", 500);
 		Run("load LevelComplete", "click 400 730", "click 650 730");
 		Assert.NotNull(Obj("PowerStore(Clone)"));
 		Assert.Null(Obj("CoinsStore(Clone)"));
-		Run("press PowerStore(Clone) PurchaseItem1");
+		Run("press PowerStoreItems PurchaseItem1");
 		Assert.Equal(300, PlayerPrefs.GetInt("Coins"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Power"));
 		Assert.Equal("300", Get<GUIText>("Coins").text);
 		Assert.Equal("You Was Successfully Purchases \n2 Power", Text("PowerStoreToastMessage"));
+		Run("press PowerStore(Clone) ExitPanel", "wait 1.1");
+		Assert.NotNull(Obj("PowerStore(Clone)"));
+		Run("press PowerStoreToast(Clone) OKAmazingEvent", "wait 1.3", "press PowerStore(Clone) ExitPanel", "wait 1.1");
+		Assert.Null(Obj("PowerStore(Clone)"));
+		Run("click 910 730");
+		Assert.NotNull(Obj("GemsStore(Clone)"));
 	}
 
 	[Fact]
 	public void StoreChargeWithTooLittleCurrencyShowsNotEnough()
 	{
 		PlayerPrefs.SetInt("Gems", 100);
-		Run("load LevelComplete", "click 650 730", "press CoinsStore(Clone) PurchaseItem2");
+		Run("load LevelComplete", "click 650 730", "press CoinsStoreItems PurchaseItem2");
 		Assert.Equal(100, PlayerPrefs.GetInt("Gems"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Coins"));
 		Assert.Null(Obj("CoinsStoreToast(Clone)"));
