@@ -1,11 +1,13 @@
 // The host program: plays Unity's part. It builds each scene the game names, starts from "Splash", runs
 // the frames and takes the typed commands of the README, one a line, until "quit" or the end of input.
-// Settings: the save folder (first argument, default ./save), PARSE_USER (the signed-in Parse user) and
-// MOREGAMES_LIST_URL / MOREGAMES_IMAGE_URL (MoreGameAction's two addresses).
+// Settings: the save folder (first argument, default ./save), PARSE_USER (the signed-in Parse user),
+// MOREGAMES_LIST_URL / MOREGAMES_IMAGE_URL (MoreGameAction's two addresses) and SCREEN (WxH, default 1280x800).
 using System;
+using System.Collections;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Program
@@ -17,10 +19,12 @@ public static class Program
 		while ((line = Console.ReadLine()) != null && Run(line)) { }
 	}
 
-	/// <summary>Registers the scenes, sets the save folder and the Parse user, and loads "Splash".</summary>
+	/// <summary>Registers the scenes, sets the screen, the save folder and the Parse user, and loads "Splash".</summary>
 	public static void Start(string saveFolder)
 	{
 		Engine.Reset();
+		string[] screen = (Environment.GetEnvironmentVariable("SCREEN") ?? "1280x800").Split('x');
+		Engine.SetScreen(int.Parse(screen[0]), int.Parse(screen[1]));
 		Scenes.RegisterAll();
 		Engine.SetSaveFolder(saveFolder);
 		Parse.ParseUser.LogInAs(Environment.GetEnvironmentVariable("PARSE_USER"));
@@ -61,7 +65,8 @@ public static class Program
 				Engine.Step();
 				break;
 			case "show":
-				Show();
+				if (w.Length > 1) ShowObject(w[1]);
+				else Show();
 				break;
 			default:
 				Console.WriteLine("Unknown command: " + w[0]);
@@ -83,18 +88,20 @@ public static class Program
 		return (object)GameObject.Find(arg) ?? arg;
 	}
 
-	/// <summary>The scene's name, then each active object with what it shows and where to click it.</summary>
+	/// <summary>The scene's name, time scale and volume, then each active object with what it shows and where to click it.</summary>
 	public static void Show()
 	{
-		Console.WriteLine("Scene: " + Engine.ActiveScene);
+		Console.WriteLine("Scene: " + Engine.ActiveScene + " timeScale " + Format(Time.timeScale) + " volume " + Format(AudioListener.volume));
 		Camera cam = UnityEngine.Object.FindObjectOfType<Camera>();
 		foreach (GameObject go in Engine.SceneObjects().Where(g => g.activeInHierarchy))
 		{
 			string shows = "";
 			TextMesh mesh = go.GetComponent<TextMesh>();
-			if (mesh != null) shows += " text \"" + mesh.text.Replace("\n", "\\n") + "\"";
+			if (mesh != null) shows += " text " + Format(mesh.text);
 			GUIText guiText = go.GetComponent<GUIText>();
-			if (guiText != null) shows += " text \"" + guiText.text.Replace("\n", "\\n") + "\"";
+			if (guiText != null) shows += " text " + Format(guiText.text);
+			UnityEngine.UI.Text uiText = go.GetComponent<UnityEngine.UI.Text>();
+			if (uiText != null) shows += " text " + Format(uiText.text);
 			GUITexture tex = go.GetComponent<GUITexture>();
 			if (tex != null)
 				shows += tex.enabled ? " texture " + (tex.texture != null ? tex.texture.name : "none") + " click " + tex.GetScreenRect() : " texture hidden";
@@ -108,5 +115,30 @@ public static class Program
 			}
 			Console.WriteLine("  " + go.name + shows);
 		}
+	}
+
+	/// <summary>The active object NAME: its position and localScale, then each component's public fields and properties.</summary>
+	static void ShowObject(string name)
+	{
+		GameObject go = Find(name);
+		if (go == null) return;
+		Console.WriteLine(go.name + " position " + Format(go.transform.position) + " localScale " + Format(go.transform.localScale));
+		foreach (Component c in go.GetComponentsInChildren<Component>().Where(c => c.gameObject == go && !(c is Transform)))
+		{
+			var members = c.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance)
+				.Where(m => m.DeclaringType.IsSubclassOf(typeof(Component)) && (m is FieldInfo || m is PropertyInfo p && p.GetIndexParameters().Length == 0));
+			Console.WriteLine("  " + c.GetType().Name + ": " + string.Join(", ", members.Select(m =>
+				m.Name + " " + Format(m is FieldInfo f ? f.GetValue(c) : ((PropertyInfo)m).GetValue(c)))));
+		}
+	}
+
+	/// <summary>A value as it prints: a string quoted, an object by its name, a dictionary as key=value pairs, a list as its items.</summary>
+	static string Format(object value)
+	{
+		if (value is string text) return "\"" + text.Replace("\n", "\\n") + "\"";
+		if (value is UnityEngine.Object o) return o == null ? "null" : o.name;
+		if (value is IDictionary d) return "{" + string.Join(", ", d.Keys.Cast<object>().Select(k => k + "=" + Format(d[k]))) + "}";
+		if (value is IEnumerable list) return "[" + string.Join(", ", list.Cast<object>().Select(Format)) + "]";
+		return value == null ? "null" : Convert.ToString(value, CultureInfo.InvariantCulture);
 	}
 }

@@ -17,6 +17,7 @@ public abstract class GameTest : IDisposable
 	{
 		Environment.SetEnvironmentVariable("MOREGAMES_LIST_URL", "http://127.0.0.1:9/list.xml");
 		Environment.SetEnvironmentVariable("PARSE_USER", null);
+		Environment.SetEnvironmentVariable("SCREEN", null);
 		Console.SetOut(output);
 		Program.Start(save);
 	}
