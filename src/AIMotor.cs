@@ -100,7 +100,8 @@ public class AIMotor : MonoBehaviour {
 		isInAttacking = true;
 		GetComponent<Animator>().SetInteger("Index",3);
 		yield return new WaitForSeconds(1.5f);
-		GetComponent<Animator>().SetInteger("Index",0);
+		// A death during the hit keeps its animation.
+		if(!isDeath) GetComponent<Animator>().SetInteger("Index",0);
 		isInAttacking = false;
 
 	}
@@ -116,7 +117,8 @@ public class AIMotor : MonoBehaviour {
 		isInAttacking = true;
 		GetComponent<Animator>().SetInteger("Index",2);
 		yield return new WaitForSeconds(1.5f);
-		GetComponent<Animator>().SetInteger("Index",0);
+		// A death during the hit keeps its animation.
+		if(!isDeath) GetComponent<Animator>().SetInteger("Index",0);
 		isInAttacking = false;
 	}
 

@@ -17,7 +17,7 @@ public class MoreGameAction : MonoBehaviour {
 	private string comId1,comId2,comId3,comId4,comId5,comId6;
 	public string currentComId;
 	private bool isInterNetOn;
-	private int sameIdNo;
+	private int sameIdNo = 5;
 	private GameObject appTexture1,appTexture2,appTexture3,appTexture4,appTexture5,appTexture6;
 	private int arrayI;
 	public GameObject MoreGameP,CommonOBj;
@@ -164,7 +164,8 @@ public class MoreGameAction : MonoBehaviour {
 
 	void CheckSameId (string id,int val)
 	{
-		// When no listed appId equals packId, sameIdNo keeps its default of 0.
+		// When no listed appId equals packId, sameIdNo keeps its default of 5, the sixth slot itself, so
+		// nothing is swapped.
 		if(id==packId)
 		{
 			sameIdNo=val;

@@ -73,9 +73,8 @@ public class RankManager : MonoBehaviour {
 	{
 		ParseQuery<ParseObject> query =ParseObject.GetQuery("LeaderboardTJ").OrderByDescending(currentMode.ToString()).Limit(3);
 		query.FindAsync().ContinueWith(t => {			
-			// t.Result throws if the task faulted, so the IsFaulted check below is never reached
-			// on failure.
-			IEnumerable<ParseObject> results = t.Result;
+			// A failed or cancelled query gives no rows, so SetText shows the connectivity message.
+			IEnumerable<ParseObject> results = t.IsFaulted || t.IsCanceled ? new List<ParseObject>() : t.Result;
 			Debug.Log("Its Fails What happen Dude");
 			foreach(ParseObject inns in results)
 			{
@@ -94,16 +93,16 @@ public class RankManager : MonoBehaviour {
 				}
 				
 				levelRaString=levelRaString+"\n  : "+score;
+			}
 
-				// Handle the result
-				if (t.IsCanceled || t.IsFaulted)
-				{
-					Debug.Log("Its Fails");
-				}
-				if(t.IsCompleted)
-				{
-					isTopRanking=true;			
-				}
+			// Handle the result
+			if (t.IsCanceled || t.IsFaulted)
+			{
+				Debug.Log("Its Fails");
+			}
+			if(t.IsCompleted)
+			{
+				isTopRanking=true;			
 			}
 		});
 	}
@@ -157,7 +156,8 @@ public class RankManager : MonoBehaviour {
 
 	void CheckUserLeaderboard()
 	{
-		ParseQuery<ParseObject> query =ParseObject.GetQuery("LeaderboardTJ").OrderByDescending(currentMode.ToString());
+		// Only the player's own rows are asked for, so a row beyond the default result page is still found.
+		ParseQuery<ParseObject> query =ParseObject.GetQuery("LeaderboardTJ").WhereEqualTo("playerName", ParseUser.CurrentUser.Username).OrderByDescending(currentMode.ToString());
 		query.FindAsync().ContinueWith(t => {			
 			IEnumerable<ParseObject> results = t.Result;
 			foreach(ParseObject inns in results)

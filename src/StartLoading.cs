@@ -159,7 +159,8 @@ public class StartLoading : MonoBehaviour
             barImage.fillAmount = 0.01f + barImage.fillAmount;
             float per = barImage.fillAmount * 100f;
 
-            percentText.text = (int)per + " %";
+            // Rounded, as the summed steps fall just short of whole percents.
+            percentText.text = Mathf.RoundToInt(per) + " %";
 
             // The scene loads only on the final step.
             if (i == 119)

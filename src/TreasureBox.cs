@@ -20,7 +20,8 @@ public class TreasureBox : MonoBehaviour {
 		// Requires an AudioSource here and an ObjectSpawner in the scene. The count rises before
 		// the check, so the last box completes the mission.
 		if (col.gameObject.tag == "Player") {
-			GetComponent<AudioSource> ().Play ();
+			// The box is destroyed below, so the sound plays from a point of its own.
+			AudioSource.PlayClipAtPoint (GetComponent<AudioSource> ().clip, transform.position);
 			FindObjectOfType<ObjectSpawner> ().LoadTreasureAnimated (col.gameObject);
 			// Increase No Of the Treaure
 			PlayerPrefs.SetInt ("TreasureCollected", PlayerPrefs.GetInt ("TreasureCollected") + 1);

@@ -22,7 +22,8 @@ public class WhatsUpShare : MonoBehaviour {
 		// and the later one overwrites.
 		string _path = Path.Combine(Application.persistentDataPath,DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
 		File.WriteAllBytes(_path,_bytes);
-		
+		// As in ShareScreenshot, the Android calls are made only on a device.
+		if (Application.isEditor) return;
 
 		// The parsed Uri is not passed on. Only the activity goes to ShareMeClick.
 		AndroidJavaClass intentClass = new AndroidJavaClass("android.net.Uri");
@@ -66,7 +67,7 @@ public class WhatsUpShare : MonoBehaviour {
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "Play The Best Ball Game https://play.google.com/store/apps/details?id=com.galrotor.samuraicreed");
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "Play The Best Ball Game");
-            intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+            intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
 
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");

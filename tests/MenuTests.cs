@@ -180,6 +180,30 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void LeaderboardFindsTheOwnRowPastTheFirstPageAndShowsAnEmptyOrFailedQuery()
+	{
+		string rows = Path.Combine(save, "ParseServer.txt");
+		ParseUser.LogInAs("alice");
+		Run("load Menu");
+		WaitFor(() => Text("Rankers") == "Check Internet\nConnection" && File.Exists(rows));
+		Assert.Equal("Check Internet\nConnection", Text("Rankers"));
+
+		File.WriteAllLines(rows, Enumerable.Range(0, 100).Select(i => "LeaderboardTJ\tScore=" + (100 + i) + "\tplayerName=p" + i)
+			.Append("LeaderboardTJ\tScore=5\tplayerName=alice"));
+		PlayerPrefs.SetInt("Score", 40);
+		Run("load Menu");
+		WaitFor(() => File.ReadAllText(rows).Contains("Score=40") && Printed.Contains("Going To CompleteTrue"));
+		Assert.Equal(101, File.ReadAllLines(rows).Length);
+		Assert.Equal("LeaderboardTJ\tScore=40\tplayerName=alice", File.ReadAllLines(rows)[100]);
+
+		// A row the server can't read makes every query fail.
+		File.WriteAllText(rows, "LeaderboardTJ\tbroken\n");
+		Run("load Menu");
+		WaitFor(() => Text("Rankers") == "Check Internet\nConnection");
+		Assert.Equal("Check Internet\nConnection", Text("Rankers"));
+	}
+
+	[Fact]
 	public void LeaderboardWithNobodySignedInSaysSo()
 	{
 		Run("load Menu");

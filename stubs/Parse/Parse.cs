@@ -14,7 +14,7 @@ namespace Parse
 	{
 		static readonly object store = new object();
 		readonly string className;
-		readonly Dictionary<string, object> fields = new Dictionary<string, object>();
+		internal readonly Dictionary<string, object> fields = new Dictionary<string, object>();
 		int row = -1;
 
 		public ParseObject(string className) { this.className = className; }
@@ -75,20 +75,28 @@ namespace Parse
 	public class ParseQuery<T> where T : ParseObject
 	{
 		readonly string className;
-		string orderKey;
+		string orderKey, whereKey;
+		object whereValue;
 		int limit = 100;
 
 		public ParseQuery(string className) { this.className = className; }
 
 		public ParseQuery<T> OrderByDescending(string key) { orderKey = key; return this; }
 		public ParseQuery<T> Limit(int count) { limit = count; return this; }
+		public ParseQuery<T> WhereEqualTo(string key, object value) { whereKey = key; whereValue = value; return this; }
 
-		/// <summary>The class's rows, in the order asked for, at most limit of them (Parse's default page is 100).</summary>
+		/// <summary>The class's rows that match, in the order asked for, at most limit of them (Parse's default page
+		/// is 100). A server that can't answer gives a faulted task, as Parse does.</summary>
 		public Task<IEnumerable<T>> FindAsync()
 		{
-			IEnumerable<ParseObject> rows = ParseObject.Rows(className);
-			if (orderKey != null) rows = rows.OrderByDescending(r => r.Get<double>(orderKey));
-			return Task.FromResult(rows.Take(limit).Cast<T>());
+			try
+			{
+				IEnumerable<ParseObject> rows = ParseObject.Rows(className);
+				if (whereKey != null) rows = rows.Where(r => r.fields.TryGetValue(whereKey, out object v) && Convert.ToString(v, CultureInfo.InvariantCulture) == Convert.ToString(whereValue, CultureInfo.InvariantCulture));
+				if (orderKey != null) rows = rows.OrderByDescending(r => r.Get<double>(orderKey));
+				return Task.FromResult(rows.Take(limit).Cast<T>());
+			}
+			catch (Exception e) { return Task.FromException<IEnumerable<T>>(e); }
 		}
 	}
 

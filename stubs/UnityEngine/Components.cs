@@ -83,15 +83,31 @@ namespace UnityEngine
 		public void Play(int stateNameHash) { playedState = stateNameHash; playCount++; }
 	}
 
+	public class AudioClip : Object
+	{
+		/// <summary>Length of the clip in seconds.</summary>
+		public float length = 1;
+	}
+
 	public class AudioSource : Behaviour
 	{
-		/// <summary>Length of the clip in seconds; the source plays that long.</summary>
-		public float clipLength = 1;
+		/// <summary>The scene's clip; the source plays as long as it lasts.</summary>
+		public AudioClip clip = new AudioClip();
 		public int playCount;
 		float endsAt = -1;
 
 		public bool isPlaying { get { return Time.time < endsAt; } }
-		public void Play() { endsAt = Time.time + clipLength; playCount++; }
+		public void Play() { endsAt = Time.time + clip.length; playCount++; }
+
+		/// <summary>Plays the clip on a new object at the point, which is removed when the clip ends.</summary>
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			GameObject one = new GameObject("One shot audio");
+			one.transform.position = position;
+			one.AddComponent<AudioSource>().clip = clip;
+			one.GetComponent<AudioSource>().Play();
+			Destroy(one, clip.length);
+		}
 	}
 
 	public static class AudioListener
