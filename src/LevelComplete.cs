@@ -295,7 +295,7 @@ public class LevelComplete : CurrencyManager {
 		// replacing the text.
 		if (!amazingPanel) {
 
-			amazingPanel = Instantiate(amazingPanelPref) as GameObject;
+			amazingPanel = Instantiate(amazingPanelPref);
 			
 			JUIAnimation[] ju = amazingPanel.GetComponentsInChildren<JUIAnimation>();
 			foreach(JUIAnimation j in ju){
@@ -313,7 +313,7 @@ public class LevelComplete : CurrencyManager {
 		
 		if (!levelComPage) {
 			
-			levelComPage = Instantiate(levelCompletePagePref) as GameObject;
+			levelComPage = Instantiate(levelCompletePagePref);
 			
 			JUIAnimation[] ju = levelComPage.GetComponentsInChildren<JUIAnimation>();
 			foreach(JUIAnimation j in ju){
@@ -408,7 +408,7 @@ public class LevelComplete : CurrencyManager {
 
 		if (!powerStore) {
 			
-			powerStore = Instantiate(powerStorePref) as GameObject;
+			powerStore = Instantiate(powerStorePref);
 
 			JUIAnimation[] ju = powerStore.GetComponentsInChildren<JUIAnimation>();
 			foreach(JUIAnimation j in ju){
@@ -426,7 +426,7 @@ public class LevelComplete : CurrencyManager {
 		}
 		if (!coinsStore) {
 			
-			coinsStore = Instantiate(coinsStorePref) as GameObject;
+			coinsStore = Instantiate(coinsStorePref);
 			
 			JUIAnimation[] ju = coinsStore.GetComponentsInChildren<JUIAnimation>();
 			foreach(JUIAnimation j in ju){
@@ -446,7 +446,7 @@ public class LevelComplete : CurrencyManager {
 
 		if (!gemsStore) {
 			
-			gemsStore = Instantiate(gemsStorePref) as GameObject;
+			gemsStore = Instantiate(gemsStorePref);
 			
 			JUIAnimation[] ju = gemsStore.GetComponentsInChildren<JUIAnimation>();
 			foreach(JUIAnimation j in ju){

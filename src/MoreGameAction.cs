@@ -123,12 +123,12 @@ public class MoreGameAction : MonoBehaviour {
 			
 			Debug.Log(currentMoreGame);
 			
-			gameUrl[1]=comMarketLink+comId1+appId1.ToString();
-			gameUrl[2]=comMarketLink+comId2+appId2.ToString();
-			gameUrl[3]=comMarketLink+comId3+appId3.ToString();
-			gameUrl[4]=comMarketLink+comId4+appId4.ToString();
-			gameUrl[5]=comMarketLink+comId5+appId5.ToString();
-			gameUrl[6]=comMarketLink+comId6+appId6.ToString();
+			gameUrl[1]=comMarketLink+comId1+appId1;
+			gameUrl[2]=comMarketLink+comId2+appId2;
+			gameUrl[3]=comMarketLink+comId3+appId3;
+			gameUrl[4]=comMarketLink+comId4+appId4;
+			gameUrl[5]=comMarketLink+comId5+appId5;
+			gameUrl[6]=comMarketLink+comId6+appId6;
 
 			StartCoroutine(LoadTexture(Moregame[0].gameObject,comImageLink+appId1+".jpg"));			
 			// Records which slot, if any, lists this same app, so Update can swap in the sixth

@@ -13,7 +13,7 @@ public class RagdollLoader : MonoBehaviour {
 	/// The ragdoll takes the pose of currentObj's hierarchy; currentObj itself is left in place.
 	/// </summary>
 	public void LoadRagdoll(GameObject currentObj){
-		GameObject g = Instantiate (ragdollToLoad) as GameObject;
+		GameObject g = Instantiate (ragdollToLoad);
 		CopyTransformsRecurse (currentObj.transform, g);
 	}
 	void Update () {

@@ -71,7 +71,7 @@ public class RankManager : MonoBehaviour {
 	
 	void GetTop3Rankers()
 	{
-		ParseQuery<ParseObject> query =ParseObject.GetQuery("LeaderboardTJ").OrderByDescending(currentMode.ToString()).Limit(3);
+		ParseQuery<ParseObject> query =ParseObject.GetQuery("LeaderboardTJ").OrderByDescending(currentMode).Limit(3);
 		query.FindAsync().ContinueWith(t => {			
 			// A failed or cancelled query gives no rows, so SetText shows the connectivity message.
 			IEnumerable<ParseObject> results = t.IsFaulted || t.IsCanceled ? new List<ParseObject>() : t.Result;
@@ -79,7 +79,7 @@ public class RankManager : MonoBehaviour {
 			foreach(ParseObject inns in results)
 			{
 				rankercount++;
-				double score = inns.Get<double>(currentMode.ToString());
+				double score = inns.Get<double>(currentMode);
 				string userName = inns.Get<string>("playerName");
 
 				// Names longer than 9 characters are cut to 9 characters and marked with "--" to
@@ -128,14 +128,14 @@ public class RankManager : MonoBehaviour {
 	
 	void GetPlayerRankPos()
 	{
-		ParseQuery<ParseObject> query =ParseObject.GetQuery("LeaderboardTJ").OrderByDescending(currentMode.ToString());
+		ParseQuery<ParseObject> query =ParseObject.GetQuery("LeaderboardTJ").OrderByDescending(currentMode);
 		query.FindAsync().ContinueWith(t => {			
 			IEnumerable<ParseObject> results = t.Result;
 			// The rank is the 1-based position in the descending list. Parse returns a limited
 			// page by default, so players beyond it get no rank.
 			foreach(ParseObject inns in results)
 			{
-				double score = inns.Get<double>(currentMode.ToString());
+				double score = inns.Get<double>(currentMode);
 				string userName = inns.Get<string>("playerName");
 				Debug.Log(string.Empty+userName+" Score: "+score);
 				rankCount++;
@@ -157,7 +157,7 @@ public class RankManager : MonoBehaviour {
 	void CheckUserLeaderboard()
 	{
 		// Only the player's own rows are asked for, so a row beyond the default result page is still found.
-		ParseQuery<ParseObject> query =ParseObject.GetQuery("LeaderboardTJ").WhereEqualTo("playerName", ParseUser.CurrentUser.Username).OrderByDescending(currentMode.ToString());
+		ParseQuery<ParseObject> query =ParseObject.GetQuery("LeaderboardTJ").WhereEqualTo("playerName", ParseUser.CurrentUser.Username).OrderByDescending(currentMode);
 		query.FindAsync().ContinueWith(t => {			
 			IEnumerable<ParseObject> results = t.Result;
 			foreach(ParseObject inns in results)
@@ -169,7 +169,7 @@ public class RankManager : MonoBehaviour {
 					Debug.Log(userName);
 					// Every row with a matching username is overwritten, so duplicate rows all get
 					// the new best score.
-					inns[currentMode.ToString()]=BestScore;
+					inns[currentMode]=BestScore;
 					inns.SaveAsync();
 					
 					isfoundOnLeaderboard=true;

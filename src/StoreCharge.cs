@@ -128,7 +128,7 @@ public class StoreCharge : MonoBehaviour {
     {
         if (!toastPanel)
         {
-            toastPanel = (GameObject)Instantiate(toastPanelPref);
+            toastPanel = Instantiate(toastPanelPref);
 
             JUIAnimation[] animatedPanel = toastPanel.GetComponentsInChildren<JUIAnimation>();
             foreach (JUIAnimation item in animatedPanel)
@@ -144,7 +144,7 @@ public class StoreCharge : MonoBehaviour {
     {
         if (!toastPanelNeg)
         {
-            toastPanelNeg = (GameObject)Instantiate(toastPanelPrefNeg);
+            toastPanelNeg = Instantiate(toastPanelPrefNeg);
 
             JUIAnimation[] animatedPanel = toastPanelNeg.GetComponentsInChildren<JUIAnimation>();
             foreach (JUIAnimation item in animatedPanel)

@@ -85,7 +85,7 @@ public class StrengthTimeUpgrader : MonoBehaviour {
 		int cl = PlayerPrefs.GetInt ("PlayerStrength");
 		Debug.Log (cl + "Level No IS");
 		// The strength check runs first, so prices[cl] is never read at strength 4.
-		if (PlayerPrefs.GetInt ("PlayerStrength") < 4 && PlayerPrefs.GetInt ("Gems") >= prices [(cl)]) {
+		if (PlayerPrefs.GetInt ("PlayerStrength") < 4 && PlayerPrefs.GetInt ("Gems") >= prices [cl]) {
 
 			Debug.Log ("Executing this");
 			DeductAndUpgradeCombo (prices [cl], cl);
