@@ -152,9 +152,6 @@ public class LevelComplete : CurrencyManager {
 			print("One Minute Left");
 		}
 		
-		if (restSeconds <= 0) {
-		}
-		
 		roundedRestSeconds = Mathf.CeilToInt(restSeconds);
 		// Abs shows the size of a negative remainder. For example, -125 gives 5 here and 2 below,
 		// shown as "02:05".

@@ -9,7 +9,7 @@ public class ObjectSpawner : MonoBehaviour {
 	private HUDController hudControl;
 
 	void Start () {
-		HUDController hud = FindObjectOfType<HUDController>();
+		hudControl = FindObjectOfType<HUDController>();
 	}
 
 	public void LoadTreasure(GameObject gameObj)

@@ -45,9 +45,6 @@ public class RagdollLoader : MonoBehaviour {
 			if (curSrc)
 			{
 				CopyTransformsRecurse(curSrc, child.gameObject);
-				if (child.name == transform.name)
-				{
-				}
 			}
 		}
 	}

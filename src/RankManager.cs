@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System.Threading.Tasks;
 using Parse;
 
 /// <summary>
@@ -195,7 +194,7 @@ public class RankManager : MonoBehaviour {
            ParseObject score = new ParseObject("LeaderboardTJ");			
             score["Score"] = BestScore;			
             score["playerName"] = ParseUser.CurrentUser.Username;            										
-			Task saveLeaderboard=score.SaveAsync();										
+			score.SaveAsync();										
 			
 			Debug.Log("Its Created");
 	}
