@@ -143,9 +143,9 @@ public class LevelComplete : CurrencyManager {
 	
 	private void SetText(){
 		// Both times are cut to whole seconds before subtracting.
-		int a = ((int)Time.time - (int)PlayerPrefs.GetFloat("StartTime"));
+		int elapsedSeconds = ((int)Time.time - (int)PlayerPrefs.GetFloat("StartTime"));
 		
-		restSeconds = countDownSeconds - a;
+		restSeconds = countDownSeconds - elapsedSeconds;
 		
 		if (restSeconds == 60) {
 			

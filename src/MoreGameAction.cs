@@ -226,15 +226,15 @@ public class MoreGameAction : MonoBehaviour {
 		// Moregame has 8 entries but gameUrl only reaches index 6, so a hit on index 6 or 7 would
 		// read past the array. The activeInHierarchy checks limit clicks to the page that is
 		// showing.
-		for(int bb=0;bb<Moregame.Length;bb++)
+		for(int i=0;i<Moregame.Length;i++)
 		{
-			if(Moregame[bb].GetScreenRect().Contains(Input.mousePosition))
+			if(Moregame[i].GetScreenRect().Contains(Input.mousePosition))
 			{
 				if(Input.GetMouseButtonDown(0))
 				{
 					if(MoreGameP.activeInHierarchy)
 					{		
-						Application.OpenURL(gameUrl[bb+1]);
+						Application.OpenURL(gameUrl[i+1]);
 					}
 				}
 			}
@@ -375,26 +375,26 @@ public class MoreGameAction : MonoBehaviour {
 		case 1:
 			GuiTextureSizer(Moregame[0],512,512);
 			// Only indices 0 to 4 are laid out; slots 5 and up are left untouched in every case.
-			for(int aa=1;aa<5;aa++)
+			for(int i=1;i<5;i++)
 			{
-				Moregame[aa].gameObject.SetActive(false);
+				Moregame[i].gameObject.SetActive(false);
 			}
 			break;
 		case 2:
 			GuiTextureSizer(Moregame[0],400,400);
 			GuiTextureSizer(Moregame[1],400,400);
-			for(int aa=2;aa<5;aa++)
+			for(int i=2;i<5;i++)
 			{
-				Moregame[aa].gameObject.SetActive(false);
+				Moregame[i].gameObject.SetActive(false);
 			}
 			break;
 		case 3:
 			GuiTextureSizer(Moregame[0],400,400);
 			GuiTextureSizer(Moregame[1],300,300);
 			GuiTextureSizer(Moregame[2],300,300);
-			for(int aa=3;aa<5;aa++)
+			for(int i=3;i<5;i++)
 			{
-				Moregame[aa].gameObject.SetActive(false);
+				Moregame[i].gameObject.SetActive(false);
 			}
 			break;
 		case 4:
@@ -403,16 +403,16 @@ public class MoreGameAction : MonoBehaviour {
 			GuiTextureSizer(Moregame[2],300,300);
 			GuiTextureSizer(Moregame[3],300,300);
 
-			for(int aa=4;aa<5;aa++)
+			for(int i=4;i<5;i++)
 			{
-				Moregame[aa].gameObject.SetActive(false);
+				Moregame[i].gameObject.SetActive(false);
 			}
 			break;
 		case 5:
 			GuiTextureSizer(Moregame[0],400,400);
-			for(int aa=1;aa<5;aa++)
+			for(int i=1;i<5;i++)
 			{
-				GuiTextureSizer(Moregame[aa],200,200);
+				GuiTextureSizer(Moregame[i],200,200);
 			}
 			break;
 			

@@ -3,7 +3,7 @@ using UnityEngine;
 public class RagdollLoader : MonoBehaviour {
 
 	public GameObject ragdollToLoad;
-	private Vector3 velositydamage;
+	private Vector3 velocityDamage;
     public string deadbodyRootName = "Root";
 	void Start () {
 		
@@ -33,11 +33,11 @@ public class RagdollLoader : MonoBehaviour {
 			dst.GetComponent<Rigidbody>().velocity = src.GetComponent<Rigidbody> ().velocity;
 		}
 
-        // Only the object named deadbodyRootName gets the impulse; velositydamage is never
+        // Only the object named deadbodyRootName gets the impulse; velocityDamage is never
         // assigned here, so it stays zero.
         if (dst.name == deadbodyRootName && dst.GetComponent<Rigidbody>())
         {
-            dst.GetComponent<Rigidbody>().AddForce(velositydamage, ForceMode.Impulse);
+            dst.GetComponent<Rigidbody>().AddForce(velocityDamage, ForceMode.Impulse);
         }
         foreach(Transform child in dst.transform)
 		{

@@ -75,11 +75,11 @@ public class RankManager : MonoBehaviour {
 			// A failed or cancelled query gives no rows, so SetText shows the connectivity message.
 			IEnumerable<ParseObject> results = t.IsFaulted || t.IsCanceled ? new List<ParseObject>() : t.Result;
 			Debug.Log("Its Fails What happen Dude");
-			foreach(ParseObject inns in results)
+			foreach(ParseObject row in results)
 			{
 				rankercount++;
-				double score = inns.Get<double>(currentMode);
-				string userName = inns.Get<string>("playerName");
+				double score = row.Get<double>(currentMode);
+				string userName = row.Get<string>("playerName");
 
 				// Names longer than 9 characters are cut to 9 characters and marked with "--" to
 				// fit the panel.
@@ -132,10 +132,10 @@ public class RankManager : MonoBehaviour {
 			IEnumerable<ParseObject> results = t.Result;
 			// The rank is the 1-based position in the descending list. Parse returns a limited
 			// page by default, so players beyond it get no rank.
-			foreach(ParseObject inns in results)
+			foreach(ParseObject row in results)
 			{
-				double score = inns.Get<double>(currentMode);
-				string userName = inns.Get<string>("playerName");
+				double score = row.Get<double>(currentMode);
+				string userName = row.Get<string>("playerName");
 				Debug.Log(string.Empty+userName+" Score: "+score);
 				rankCount++;
 				
@@ -159,17 +159,17 @@ public class RankManager : MonoBehaviour {
 		ParseQuery<ParseObject> query =ParseObject.GetQuery("LeaderboardTJ").WhereEqualTo("playerName", ParseUser.CurrentUser.Username).OrderByDescending(currentMode);
 		query.FindAsync().ContinueWith(t => {			
 			IEnumerable<ParseObject> results = t.Result;
-			foreach(ParseObject inns in results)
+			foreach(ParseObject row in results)
 			{
-				string userName = inns.Get<string>("playerName");
+				string userName = row.Get<string>("playerName");
 				
 				if(userName==ParseUser.CurrentUser.Username)
 				{
 					Debug.Log(userName);
 					// Every row with a matching username is overwritten, so duplicate rows all get
 					// the new best score.
-					inns[currentMode]=BestScore;
-					inns.SaveAsync();
+					row[currentMode]=BestScore;
+					row.SaveAsync();
 					
 					isfoundOnLeaderboard=true;
 				}

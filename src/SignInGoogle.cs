@@ -3,16 +3,16 @@ using UnityEngine;
 public class SignInGoogle : MonoBehaviour {
 
 	public Texture2D signIn, signOut;
-	JGameServices jgameSerives;
+	JGameServices jGameServices;
 	JGoogleAnalytics jGoogleAnalytics;
 	void Start () {
 	
 		// Unity objects compare as true only when they exist and are not destroyed, so this tests
 		// that a JGameServices is in the scene.
 		if(FindObjectOfType<JGameServices>()==true){
-			jgameSerives = FindObjectOfType<JGameServices>();
+			jGameServices = FindObjectOfType<JGameServices>();
 			
-			if(jgameSerives.isAlreadyConnected()){
+			if(jGameServices.isAlreadyConnected()){
 				
 				this.GetComponent<GUITexture>().texture = signOut;
 				
@@ -45,21 +45,21 @@ public class SignInGoogle : MonoBehaviour {
 	
 	void MakeSignOut(){
 		
-		if(jgameSerives==false){
-			jgameSerives = FindObjectOfType<JGameServices>();
+		if(jGameServices==false){
+			jGameServices = FindObjectOfType<JGameServices>();
 		}
 		
-		jgameSerives.SignOut();
+		jGameServices.SignOut();
 		
 	}
 	
 	void MakeSignIn(){
 		
-		if(jgameSerives==false){
-			jgameSerives = FindObjectOfType<JGameServices>();
+		if(jGameServices==false){
+			jGameServices = FindObjectOfType<JGameServices>();
 		}
 		
-		jgameSerives.SignIn();
+		jGameServices.SignIn();
 		
 	}
 	

@@ -82,13 +82,13 @@ public class StrengthTimeUpgrader : MonoBehaviour {
 			return;
 		}
 
-		int cl = PlayerPrefs.GetInt ("PlayerStrength");
-		Debug.Log (cl + "Level No IS");
-		// The strength check runs first, so prices[cl] is never read at strength 4.
-		if (PlayerPrefs.GetInt ("PlayerStrength") < 4 && PlayerPrefs.GetInt ("Gems") >= prices [cl]) {
+		int currentStrength = PlayerPrefs.GetInt ("PlayerStrength");
+		Debug.Log (currentStrength + "Level No IS");
+		// The strength check runs first, so prices[currentStrength] is never read at strength 4.
+		if (PlayerPrefs.GetInt ("PlayerStrength") < 4 && PlayerPrefs.GetInt ("Gems") >= prices [currentStrength]) {
 
 			Debug.Log ("Executing this");
-			DeductAndUpgradeCombo (prices [cl], cl);
+			DeductAndUpgradeCombo (prices [currentStrength], currentStrength);
 		}
 
 

@@ -73,8 +73,8 @@ public class SubTimer : MonoBehaviour
 				// every refresh while expired.
 				if (shouldContinuToNextTime) {
 					Debug.Log ("Sala yah ku update hora");
-					TimeSpan extraMint = new TimeSpan (hoursToGo, minuteToGo, secondsToGo);
-					DateTime nextTime = DateTime.Now + extraMint;
+					TimeSpan extraTime = new TimeSpan (hoursToGo, minuteToGo, secondsToGo);
+					DateTime nextTime = DateTime.Now + extraTime;
 					PlayerPrefs.SetString (prefString, nextTime.ToString ());
 					UpdateStuff ();
 				} else {
@@ -98,8 +98,8 @@ public class SubTimer : MonoBehaviour
 
 	void StartNextTime ()
 	{
-		TimeSpan extraMint = new TimeSpan (hoursToGo, minuteToGo, secondsToGo);
-		DateTime nextTime = DateTime.Now + extraMint;
+		TimeSpan extraTime = new TimeSpan (hoursToGo, minuteToGo, secondsToGo);
+		DateTime nextTime = DateTime.Now + extraTime;
 		PlayerPrefs.SetString (prefString, nextTime.ToString ());
 	}
 

@@ -7,7 +7,7 @@ using System.IO;
 
 public class WhatsUpShare : MonoBehaviour {
 	bool isProcessing = false;
-	AndroidJavaClass jo;
+	AndroidJavaClass shareActivityClass;
 	public GUIText getTexture;
 		public Texture2D screenTexture;
 	
@@ -26,14 +26,14 @@ public class WhatsUpShare : MonoBehaviour {
 		if (Application.isEditor) return;
 
 		// The parsed Uri is not passed on. Only the activity goes to ShareMeClick.
-		AndroidJavaClass intentClass = new AndroidJavaClass("android.net.Uri");
-		AndroidJavaObject intentObject = intentClass.CallStatic<AndroidJavaObject>("parse", "file://" + _path);
+		AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
+		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + _path);
 	
 		AndroidJavaClass _unityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject _unityActivity = _unityClass.GetStatic<AndroidJavaObject>("currentActivity");
 		
-		jo = new AndroidJavaClass("com.example.com.galrotor.sharefunda.MainActivity");
-      jo.CallStatic("ShareMeClick", new object[] { _unityActivity });
+		shareActivityClass = new AndroidJavaClass("com.example.com.galrotor.sharefunda.MainActivity");
+      shareActivityClass.CallStatic("ShareMeClick", new object[] { _unityActivity });
 	}
 
 	void SpecialShare()
